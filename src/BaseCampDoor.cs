@@ -1,0 +1,5 @@
+/// <summary>
+/// Base Camp Script Door
+/// </summary>
+public class BaseCampDoor : AutoDoor
+{ }

@@ -1,0 +1,5 @@
+/// <summary>
+/// Junk Shop Script Door
+/// </summary>
+public class JunkShopDoor : AutoDoor
+{ }
