@@ -48,7 +48,11 @@ public class SoundController : CSingleton<SoundController>
 
     public void PreLoadSound()
     {
-
+        string[] soundList = { "Sounds/click", "Sounds/pop", "Sounds/cash_register", "Sounds/repair_metal" };
+        foreach (var filePath in soundList)
+        {
+            ResourceController.Instance.GetAudioClipForKey(filePath);
+        }
     }
 
     #region 볼륨 조절
