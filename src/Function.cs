@@ -69,7 +69,7 @@ public static class Function
         GameObject result = GameObject.Instantiate(origin, Vector3.zero, Quaternion.identity);
         if (parent != null)
         {
-            result.transform.SetParent(parent.transform);
+            result.transform.SetParent(parent.transform, isWorldStay);
             // Without a reset, the clone takes the origin's local position and rotation under the
             // new parent. Scale is not copied here.
             if (!isResetTransform)

@@ -218,6 +218,7 @@ public class SoundController : CSingleton<SoundController>
         newAudio.transform.SetParent(transform);
 
         AudioSource newSource = newAudio.AddComponent<AudioSource>();
+        newSource.volume = AdjustEffectVolume();
 
         // Joining the pool lets later volume changes reach this source.
         _effectList.Add(newSource);

@@ -196,6 +196,9 @@ public class RuleTests
         Wait(0.2f);
         sound.PlayEffectSound("Sounds/pop");
         Assert.Equal(3, Object.FindObjectsOfType<AudioSource>().Length);
+        sound.PlayEffectWithCallback("Sounds/pop", () => { });
+        sound.PlayEffectWithCallback("Sounds/pop", () => { });
+        Assert.Equal(0.4f, Object.FindObjectsOfType<AudioSource>()[3].volume, 4);
     }
 
     [Fact]
