@@ -52,7 +52,7 @@ public class ItemManager : MonoBehaviour
 
     private void SpreadForFirstStart()
     {
-        for(int i = 0; i < 300; i++)
+        for(int i = 0; i < CDefine.FieldItemMaxCount; i++)
         {
             DropRandomItem();
         }
