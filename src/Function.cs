@@ -191,8 +191,8 @@ public static class Function
         Vector2 p2, float t, float curvature = 3.0f)
     {
         float invT = 1.0f - t;
-        float invTT = t * t;
-        float invInvT = invT * invT;
-        return invInvT * p0 + curvature * invT * t * p1 + invTT * p2;
+        float tt = t * t;
+        float invTT = invT * invT;
+        return invTT * p0 + curvature * invT * t * p1 + tt * p2;
     }
 }
